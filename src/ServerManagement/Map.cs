@@ -1,0 +1,7 @@
+namespace RoadSettlers.Scripts.ServerManagement
+{
+	public class Map
+	{
+		public int MapPrefabNumber;
+	}
+}
