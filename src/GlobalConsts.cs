@@ -5,8 +5,8 @@ public static class GlobalConsts
 	/// <summary>
 	/// Whole minutes from a time in milliseconds since the Unix epoch until now.
 	/// </summary>
-	public static long GetTimeLeftFromTimeInMinutes(long timeInMiliseconds)
+	public static long GetTimeLeftFromTimeInMinutes(long timeInMilliseconds)
 	{
-		return (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - timeInMiliseconds) / 60000;
+		return (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - timeInMilliseconds) / 60000;
 	}
 }
